@@ -45,7 +45,7 @@ namespace MelviDex.Comm
             }
         };
 
-        public enum DeviceType { ZOTX }
+        public enum DeviceType { ZOTX, Modbus }
         public enum ProtocolType { P1P4, Modbus, Emulator }
 
         PortData portInfo;

@@ -22,8 +22,8 @@ namespace MelviDex.Comm
         // Table 'Measurements' structure:
         // Id INTEGER PRIMARY KEY NOT NULL,
         // Product TEXT NULL,
-        // DateTime TEXT NOT NULL,     -- DateTime already in UTC, display should convert to local time and or use datetime(DateTime,'Localtime')
-        // Mass TEXT NOT NULL,
+        // DateTime DATETIME NOT NULL, -- DateTime already in UTC, display should convert to local time and or use datetime(DateTime,'Localtime')
+        // Mass REAL NOT NULL,
         // MassKind TEXT NOT NULL      -- 'N' | 'G'
         public int? id;
 

@@ -10,7 +10,7 @@ namespace MelviDex.Comm
     /// Builds the commander for the configured protocol and saves each ready reading to the
     /// database.
     /// </summary>
-    class SelvariaCommSystem : IP1P4DeviceListener, ISelvariaDeviceListener, IDisposable
+    class SelvariaCommSystem : ISelvariaDeviceListener, IDisposable
     {
         private SelvariaCommander commander;
         private Product currentProduct;

@@ -10,18 +10,22 @@ namespace MelviDex.Database
 {
     /// <summary>
     /// Thin wrapper over one SQLite connection; Open must be called before any query, since
-    /// commands are built on the current connection field.
+    /// commands are built on the current connection field. Open creates the Measurements table
+    /// when the database does not have it.
     /// </summary>
     class DbInterface
     {
         private SQLiteConnection connection = null;
 
-        const string connStr = "Data Source=MelviDex.db";
+        // Stored times are UTC, so they are read back marked as UTC.
+        const string connStr = "Data Source=MelviDex.db;DateTimeKind=Utc";
 
         public void Open()
         {
             connection = new SQLiteConnection(connStr);
             connection.Open();
+            ExecuteNonQuery("create table if not exists Measurements (Id INTEGER PRIMARY KEY NOT NULL, Product TEXT NULL, "
+                + "DateTime DATETIME NOT NULL, Mass REAL NOT NULL, MassKind TEXT NOT NULL)");
         }
 
         /// <summary>

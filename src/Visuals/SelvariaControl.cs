@@ -29,9 +29,10 @@ namespace MelviDex.Visuals
         {
             InitializeComponent();
             // Buttons must exist before MakeSelvaria positions them; the font is set afterwards to
-            // replace the designer's 48-point one.
+            // replace the designer's 48-point one. At 40 points a line of digits fits the display's
+            // 65 to 70 pixels: Mono draws no line that is taller than the label.
             InitializeComponent2();
-            this.labDisplDigits.Font = new Font(FontSvr.fontFamily, 60.0F);
+            this.labDisplDigits.Font = new Font(FontSvr.fontFamily, 40.0F);
         }
 
         private void InitializeComponent2()
