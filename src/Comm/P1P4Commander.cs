@@ -140,14 +140,14 @@ namespace MelviDex.Comm
                     chars[chars.Length - fillchar - 1] = '.';
 
                     int idx = chars.Length - 1;
-                    // Digits fill from the rightmost cell leftwards, skipping the point cell; with
-                    // point index 4, data "001234" becomes "0012.34".
+                    // Digits fill from the rightmost cell leftwards, last digit first, skipping the
+                    // point cell; with point index 4, data "001234" becomes "0012.34".
                     for (int i = 0; i < 6; i++)
                     {
                         if (idx < 0) break;
                         if (chars[idx] == '.') --idx;
                         if (idx < 0) break;
-                        chars[idx] = (char)data[i];
+                        chars[idx] = (char)data[5 - i];
                         --idx;
                     }
 

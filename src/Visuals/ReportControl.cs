@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using MelviDex.Comm;
 using MelviDex.Database;
@@ -102,8 +103,29 @@ namespace MelviDex.Visuals
                 MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
             }
+            ShowSummaryMass(summaryMass);
+        }
+
+        private void ShowSummaryMass(double summaryMass)
+        {
             // Three decimals in the current culture: 12.5 shows as 12.500 or 12,500.
             labSummaryMass.Text = String.Format("Masa sumaryczna: {0:F3} kg", summaryMass);
+        }
+
+        /// <summary>
+        /// Delete removes the selected rows from the database and the list; the total follows.
+        /// </summary>
+        private void listView1_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode != Keys.Delete || dataBase == null)
+                return;
+
+            foreach (var lvi in listView1.SelectedItems.OfType<MeasurementLVI>().ToList())
+            {
+                dataBase.DeleteMeasurement(lvi.Item);
+                listView1.Items.Remove(lvi);
+            }
+            ShowSummaryMass(ReportRows().Sum(m => m.Mass));
         }
 
         private void chkFromDate_CheckedChanged(object sender, EventArgs e)

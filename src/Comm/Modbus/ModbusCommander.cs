@@ -10,6 +10,8 @@ namespace MelviDex.Comm.Modbus
     /// </summary>
     class ModbusCommander : SelvariaCommander
     {
+        private readonly int devId;
+
         public ModbusCommander(ConnectionData connData, SelvariaCommSystem owner, Control invoker) : base(connData, owner, invoker)
         {
             switch (connData.DevType)
@@ -21,6 +23,7 @@ namespace MelviDex.Comm.Modbus
                     throw new Exception(Resource1.InvalidDevType);
             }
 
+            devId = connData.ModbusDevId;
             // The device is created last, so a rejected connection never gets one.
             device = new ModbusDevice(this);
         }
@@ -51,6 +54,14 @@ namespace MelviDex.Comm.Modbus
             public ModbusDevice(SelvariaCommander owner) : base(owner) { }
 
             /// <summary>
+            /// The scale's Modbus address, from the connection settings.
+            /// </summary>
+            public int DevId
+            {
+                get { return ((ModbusCommander)Owner).devId; }
+            }
+
+            /// <summary>
             /// Reads two 4-byte big-endian values scaled by 10000, e.g. 0x0001E240 = 123456 gives
             /// 12.3456; they are only printed and no field is changed.
             /// </summary>
@@ -69,15 +80,15 @@ namespace MelviDex.Comm.Modbus
             }
 
             /// <summary>
-            /// The description is cut to at most 8 characters after trimming, then trimmed again so
-            /// an inner space at the cut is not kept.
+            /// The description is cut to at most 10 characters after trimming, the length of a model
+            /// name such as SELVARIA8A, then trimmed again so an inner space at the cut is not kept.
             /// </summary>
             public void ProcessScaleDescData(byte[] data)
             {
                 System.Text.Encoding enc = System.Text.Encoding.GetEncoding("Windows-1250");
                 scaleDesc = enc.GetString(data).Trim();
-                if (scaleDesc.Length > 8)
-                    scaleDesc = scaleDesc.Substring(0, 8);
+                if (scaleDesc.Length > 10)
+                    scaleDesc = scaleDesc.Substring(0, 10);
                 scaleDesc = scaleDesc.Trim();
             }
 
@@ -256,8 +267,8 @@ namespace MelviDex.Comm.Modbus
                 {
                     if (owner is ModbusDevice own)
                     {
-                        Operations.QueryReg03(1, 157, 7, stream);
-                        var dat = Operations.ReceiveReg03(1, stream);
+                        Operations.QueryReg03(own.DevId, 157, 7, stream);
+                        var dat = Operations.ReceiveReg03(own.DevId, stream);
                         own.ProcessDisplayData(dat);
                     }
                 }
@@ -282,8 +293,8 @@ namespace MelviDex.Comm.Modbus
                     if (owner is ModbusDevice own)
                     {
                         // Custom function 51 with no payload; the reply has a fixed 19-byte body.
-                        Operations.QueryFn(1, 51, stream);
-                        var dat = Operations.ReceiveFn(1, 51, 19, stream);
+                        Operations.QueryFn(own.DevId, 51, stream);
+                        var dat = Operations.ReceiveFn(own.DevId, 51, 19, stream);
                         own.ProcessFn33Data(dat, out measReady);
                     }
                 }
@@ -306,22 +317,22 @@ namespace MelviDex.Comm.Modbus
                         // round trips on each later poll.
                         if (own.MassUnit == MassUnit.Unknown)
                         {
-                            Operations.QueryReg03(1, 4, 2, stream);
-                            own.ProcessUnitData(Operations.ReceiveReg03(1, stream));
+                            Operations.QueryReg03(own.DevId, 4, 2, stream);
+                            own.ProcessUnitData(Operations.ReceiveReg03(own.DevId, stream));
                         }
 
                         if (own.Precision == null)
                         {
-                            Operations.QueryReg03(1, 6, 1, stream);
-                            own.ProcessPrecisionData(Operations.ReceiveReg03(1, stream));
+                            Operations.QueryReg03(own.DevId, 6, 1, stream);
+                            own.ProcessPrecisionData(Operations.ReceiveReg03(own.DevId, stream));
                         }
 
                         // Flags are read before the mass on every poll.
-                        Operations.QueryReg03(1, 1, 1, stream);
-                        own.ProcessFlagsData(Operations.ReceiveReg03(1, stream));
+                        Operations.QueryReg03(own.DevId, 1, 1, stream);
+                        own.ProcessFlagsData(Operations.ReceiveReg03(own.DevId, stream));
 
-                        Operations.QueryReg03(1, 7, 2, stream);
-                        own.ProcessNettoData(Operations.ReceiveReg03(1, stream));
+                        Operations.QueryReg03(own.DevId, 7, 2, stream);
+                        own.ProcessNettoData(Operations.ReceiveReg03(own.DevId, stream));
                     }
                 }
 
@@ -340,8 +351,8 @@ namespace MelviDex.Comm.Modbus
                     if (owner is ModbusDevice own)
                     {
                         // Function 9 returns a fixed 33-byte body.
-                        Operations.Query09(1, stream);
-                        var dat = Operations.Receive09(1, stream);
+                        Operations.Query09(own.DevId, stream);
+                        var dat = Operations.Receive09(own.DevId, stream);
                         own.ProcessScaleDescData(dat);
                     }
                 }
