@@ -11,11 +11,25 @@ namespace MelviDex.Visuals
     /// </summary>
     internal partial class ConnectionForm : Form
     {
-        private readonly ConnectionData connData = new ConnectionData();
+        private readonly ConnectionData connData;
 
+        /// <summary>
+        /// Stored protocol or device names that name no member, which stop the start, are shown as
+        /// the defaults, so that the dialog can mend them.
+        /// </summary>
         public ConnectionForm()
         {
             InitializeComponent();
+            try
+            {
+                connData = new ConnectionData();
+            }
+            catch (ArgumentException)
+            {
+                Settings.Default.ConnDataProtocol = ConnectionData.ProtocolType.Emulator.ToString();
+                Settings.Default.ConnDataDeviceType = ConnectionData.DeviceType.ZOTX.ToString();
+                connData = new ConnectionData();
+            }
             cmbProtocol.DataSource = Enum.GetValues(typeof(ConnectionData.ProtocolType));
             cmbDeviceType.DataSource = Enum.GetValues(typeof(ConnectionData.DeviceType));
             cmbParity.DataSource = Enum.GetValues(typeof(Parity));

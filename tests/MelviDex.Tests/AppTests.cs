@@ -64,18 +64,28 @@ namespace MelviDex.Tests
             Settings.Default.Reset();
         }
 
-        [Fact]
-        public void FailedStartIsShownAndTheWindowStays()
+        [Theory]
+        [InlineData("P1P4", "/dev/no-such-port", "P1P4")]
+        [InlineData("Waga", "COM1", "Emulator")]
+        public void FailedStartIsShownAndTheSettingsCanBeMended(string protocol, string port, string mended)
         {
-            UseSettings("P1P4");
-            Settings.Default.ConnDataCOMName = "/dev/no-such-port";
+            UseSettings();
+            Settings.Default.ConnDataProtocol = protocol;
+            Settings.Default.ConnDataCOMName = port;
             using (var temp = new TempDb())
-            using (var form = new MainForm(temp.Db))
             {
+                var form = new MainForm(temp.Db);
                 form.Show();
-
                 Assert.NotEqual("", form.labStatus.Text);
                 Assert.True(form.Visible);
+
+                using (var dlg = new ConnectionForm())
+                {
+                    dlg.Show();
+                    dlg.btnOK.PerformClick();
+                }
+                Assert.Equal(mended, new ConnectionData().Protocol.ToString());
+                form.Close();
             }
             Settings.Default.Reset();
         }
