@@ -93,6 +93,11 @@ namespace MelviDex.Tests
         [Fact]
         public void SettingsDialogSavesEveryValueForTheNextConnectionData()
         {
+            RunAsTheProgram(SaveEveryValueInTheSettingsDialog);
+        }
+
+        private static void SaveEveryValueInTheSettingsDialog()
+        {
             UseSettings();
             using (var dlg = new ConnectionForm())
             {

@@ -75,6 +75,30 @@ namespace MelviDex.Tests
     static class Support
     {
         /// <summary>
+        /// The entry point of this assembly, which runs as the program in RunAsTheProgram.
+        /// </summary>
+        static void Main() { }
+
+        /// <summary>
+        /// Runs the code in a new application domain whose entry assembly is this one, with the
+        /// program's App.config: Mono's settings provider saves and reads user settings through the
+        /// entry assembly's config, which the test host's own domain does not have.
+        /// </summary>
+        public static void RunAsTheProgram(CrossAppDomainDelegate code)
+        {
+            var domain = AppDomain.CreateDomain("program", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.ExecuteAssembly(typeof(Support).Assembly.Location);
+                domain.DoCallBack(code);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        /// <summary>
         /// Saved settings back to their defaults (emulator, ZOTX, no keyboard input), then the
         /// protocol and device type asked for.
         /// </summary>
