@@ -83,11 +83,18 @@ namespace MelviDex.Visuals
 
         void PsbEnter_Clicked(object sender, EventArgs e)
         {
-            // Saving goes through the owner's owner and does nothing if any link is missing.
+            // Saving goes through the owner's owner and does nothing if any link is missing, or while
+            // the scale is offline: the display already shows why.
             var comander = selvariaDevice?.Owner;
             if(comander != null)
             {
-                selvariaDevice?.Owner?.Owner?.SaveMeasurement(comander);
+                try
+                {
+                    selvariaDevice?.Owner?.Owner?.SaveMeasurement(comander);
+                }
+                catch (OfflineException)
+                {
+                }
             }
         }
 

@@ -64,6 +64,22 @@ namespace MelviDex.Tests
             Settings.Default.Reset();
         }
 
+        [Fact]
+        public void EnterWhileTheScaleDoesNotAnswerSavesNothing()
+        {
+            UseSettings("P1P4");
+            using (var temp = new TempDb())
+            {
+                var form = new MainForm(temp.Db);
+                form.Show();
+                ClickFace(form.selvariaControl1, 445, 251);
+                Assert.Empty(temp.Db.SelectMeasurements(new MeasurementsFilter()));
+                Assert.True(form.Visible);
+                form.Close();
+            }
+            Settings.Default.Reset();
+        }
+
         [Theory]
         [InlineData("P1P4", "/dev/no-such-port", "P1P4")]
         [InlineData("Waga", "COM1", "Emulator")]
