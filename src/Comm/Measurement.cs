@@ -45,9 +45,9 @@ namespace MelviDex.Comm
             // A NULL Product column leaves a Product with no name rather than a null product.
             if (!(oprod is DBNull)) product.name = (string)oprod;
 
-            dateTime = (DateTime)rdr["DateTime"];
+            dateTime = DbInterface.ParseDateTime(rdr["DateTime"]);
 
-            mass = (double)rdr["Mass"];
+            mass = DbInterface.ParseDouble(rdr["Mass"]);
 
             // Any value other than 'N' is read as gross.
             kind = ((string)rdr["MassKind"] == "N") ? Kind.Net : Kind.Gross;

@@ -66,9 +66,12 @@ namespace MelviDex.Database
             return "'" + dt.ToString("yyyy-MM-dd HH:mm:ss") + "'";
         }
 
+        /// <summary>
+        /// A DATETIME column gives a DateTime; one declared TEXT gives its string, read as UTC.
+        /// </summary>
         public static DateTime ParseDateTime(object str)
         {
-            return (DateTime) str;
+            return (str is DateTime dt) ? dt : DateTime.Parse(str.ToString(), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeUniversal | System.Globalization.DateTimeStyles.AdjustToUniversal);
         }
 
         /// <summary>
@@ -80,9 +83,12 @@ namespace MelviDex.Database
             return d.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
+        /// <summary>
+        /// A REAL column gives a double; one declared TEXT gives its string in invariant culture.
+        /// </summary>
         public static double ParseDouble(object str)
         {
-            return double.Parse(str.ToString(), System.Globalization.CultureInfo.InvariantCulture);
+            return Convert.ToDouble(str, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -40,6 +40,20 @@ namespace MelviDex.Tests
         }
 
         [Fact]
+        public void RowsOfATableWithTextColumnsComeBackWithTheirValues()
+        {
+            Db.ExecuteNonQuery("drop table Measurements");
+            Db.ExecuteNonQuery("create table Measurements (Id INTEGER PRIMARY KEY NOT NULL, Product TEXT NULL, DateTime TEXT NOT NULL, Mass TEXT NOT NULL, MassKind TEXT NOT NULL)");
+            var m = Meas(1.25, "A");
+            Db.Insert(m);
+
+            var row = Db.SelectMeasurements(new MeasurementsFilter()).Single();
+            Assert.Equal(1.25, row.Mass);
+            Assert.Equal(DateTimeKind.Utc, row.TimeStamp.Kind);
+            Assert.Equal(m.Format_DT(), row.Format_DT());
+        }
+
+        [Fact]
         public void FilterSelectsByProductAndFromInclusiveToExclusive()
         {
             var a = Meas(1, "A");
