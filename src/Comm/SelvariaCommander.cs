@@ -52,11 +52,13 @@ namespace MelviDex.Comm
         {
             if (port == null)
             {
-                port = new SerialPort(connData.PortInfo.PortName, connData.PortInfo.BaudRate, connData.PortInfo.Parity, connData.PortInfo.DataBits, connData.PortInfo.StopBits);
+                var newPort = new SerialPort(connData.PortInfo.PortName, connData.PortInfo.BaudRate, connData.PortInfo.Parity, connData.PortInfo.DataBits, connData.PortInfo.StopBits);
                 // A one-second read timeout bounds each blocking read so the loop can observe
                 // stop.
-                port.ReadTimeout = 1000;
-                port.Open();
+                newPort.ReadTimeout = 1000;
+                // Kept only once open, so a failed open is tried again by the next Start.
+                newPort.Open();
+                port = newPort;
             }
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
@@ -107,6 +108,19 @@ namespace MelviDex.Tests
         }
 
         [Fact]
+        public void StartOnAMissingPortOpensItAgainOnTheNextStart()
+        {
+            UseSettings("P1P4");
+            Settings.Default.ConnDataCOMName = "/dev/no-such-port";
+            using (var commander = new P1P4Commander(new ConnectionData(), null, null))
+            {
+                Assert.ThrowsAny<Exception>(() => commander.Start());
+                Assert.ThrowsAny<Exception>(() => commander.Start());
+            }
+            Settings.Default.Reset();
+        }
+
+        [Fact]
         public void SettingsDialogSavesEveryValueForTheNextConnectionData()
         {
             RunAsTheProgram(SaveEveryValueInTheSettingsDialog);
@@ -168,5 +182,6 @@ namespace MelviDex.Tests
                 Assert.Equal(string.Format("Masa sumaryczna: {0:F3} kg", kept.Mass), report.Controls.OfType<Label>().Single().Text);
             }
         }
+
     }
 }
