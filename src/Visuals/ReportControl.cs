@@ -166,18 +166,25 @@ namespace MelviDex.Visuals
             if (dlg.ShowDialog(this) != DialogResult.OK)
                 return;
 
-            // Create overwrites an existing file; others may read it during the write.
-            using (var fs = new FileStream(dlg.FileName, FileMode.Create, FileAccess.Write, FileShare.Read))
+            try
             {
-                using (var stream = new StreamWriter(fs))
+                // Create overwrites an existing file; others may read it during the write.
+                using (var fs = new FileStream(dlg.FileName, FileMode.Create, FileAccess.Write, FileShare.Read))
                 {
-
-                    stream.WriteLine(Measurement.CsvHeader());
-                    foreach (var measurement in ReportRows())
+                    using (var stream = new StreamWriter(fs))
                     {
-                        stream.WriteLine(measurement.ToCsvString());
+
+                        stream.WriteLine(Measurement.CsvHeader());
+                        foreach (var measurement in ReportRows())
+                        {
+                            stream.WriteLine(measurement.ToCsvString());
+                        }
                     }
                 }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

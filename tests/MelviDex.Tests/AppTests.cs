@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
@@ -183,5 +184,28 @@ namespace MelviDex.Tests
             }
         }
 
+        [Fact]
+        public void CsvToAFolderThatRefusesTheFileShowsTheErrorAndTheReportStays()
+        {
+            using (var temp = new TempDb())
+            using (var form = new ReportForm(temp.Db))
+            using (var timer = new Timer() { Interval = 500 })
+            {
+                form.Show();
+                var shown = new List<string>();
+                // The save dialog gets a file name in a folder that refuses it; the error's message
+                // box gets its OK.
+                timer.Tick += (s, e) =>
+                {
+                    shown.Add(Form.ActiveForm.GetType().Name);
+                    if (shown.Count == 1) SendKeys.SendWait("/sys/raport.csv");
+                    Form.ActiveForm.AcceptButton.PerformClick();
+                };
+                timer.Start();
+                form.Controls.OfType<ReportControl>().Single().Controls.OfType<Button>().Single(b => b.Text == "Zapisz do CSV").PerformClick();
+                Assert.Equal(new[] { "DialogForm", "MessageBoxForm" }, shown);
+                Assert.True(form.Visible);
+            }
+        }
     }
 }
