@@ -226,7 +226,7 @@ namespace MelviDex.Comm
                     try
                     {
                         // Parse failures, such as the all-'U' error display, give a mass of 0.
-                        return float.Parse(new string(chars), CultureInfo.InvariantCulture);
+                        return double.Parse(new string(chars), CultureInfo.InvariantCulture);
                     }
                     catch (Exception)
                     {

@@ -103,12 +103,13 @@ namespace MelviDex.Database
             string fvalues = string.Join(",", fields.Select((par) => par.Value));
 
             string query = "insert into Measurements (" + fnames + ") values (" + fvalues + "); select last_insert_rowid() as Id";
-            DbDataReader rdr = this.ExecuteReader(query);
-
-            if (! rdr.Read()) throw new Exception("last_insert_rowid() error");
-            // SQLite returns the rowid as a 64-bit integer; it is unboxed as long before narrowing
-            // to int.
-            proc.id = (int)((long)rdr["Id"]);
+            using (DbDataReader rdr = this.ExecuteReader(query))
+            {
+                if (! rdr.Read()) throw new Exception("last_insert_rowid() error");
+                // SQLite returns the rowid as a 64-bit integer; it is unboxed as long before narrowing
+                // to int.
+                proc.id = (int)((long)rdr["Id"]);
+            }
         }
 
         public void DeleteMeasurement(Measurement meas)
