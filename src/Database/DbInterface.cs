@@ -162,13 +162,14 @@ namespace MelviDex.Database
             if (product != null) criterions.Add("Product='" + product.Replace("'", "''") + "'");
             if (fromDate.HasValue)
             {
-                criterions.Add("DateTime>=" + DbInterface.FormatDateTime(fromDate.Value));
+                // Stored times are UTC, so both bounds are converted to UTC before comparing.
+                criterions.Add("DateTime>=" + DbInterface.FormatDateTime(fromDate.Value.ToUniversalTime()));
             }
             if (toDate.HasValue)
             {
                 // Upper bound is exclusive, so toDate itself is not included; fromDate is
                 // inclusive.
-                criterions.Add("DateTime<" + DbInterface.FormatDateTime(toDate.Value));
+                criterions.Add("DateTime<" + DbInterface.FormatDateTime(toDate.Value.ToUniversalTime()));
             }
             if (criterions.Count > 0)
             {

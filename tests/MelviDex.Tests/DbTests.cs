@@ -70,6 +70,27 @@ namespace MelviDex.Tests
         }
 
         [Fact]
+        public void FilterBoundsInPolishTimeMeetTheUtcRowsOfThatTime()
+        {
+            var a = Meas(1, "A");
+            Db.Insert(a);
+            string tz = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Europe/Warsaw");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                DateTime local = a.TimeStamp.ToLocalTime();
+                Assert.Equal(new[] { a.id.Value }, Ids(new MeasurementsFilter() { fromDate = local }));
+                Assert.Empty(Ids(new MeasurementsFilter() { toDate = local }));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", tz);
+                TimeZoneInfo.ClearCachedData();
+            }
+        }
+
+        [Fact]
         public void DeleteRemovesOnlyThatRow()
         {
             var a = Meas(1, "A");
