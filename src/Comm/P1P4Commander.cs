@@ -178,7 +178,7 @@ namespace MelviDex.Comm
                     zeroFlag = bgFlag = netFlag = tareLockFlag = minusFlag = stabFlag = false;
                 }
 
-                RemoveTrailingZeros();
+                RemoveLeadingZeros();
                 AddMinus();
             }
 
@@ -186,7 +186,7 @@ namespace MelviDex.Comm
             /// Blanks leading zeros left of the point, keeping the digit just before it, e.g.
             /// "0012.34" becomes "  12.34".
             /// </summary>
-            private void RemoveTrailingZeros()
+            private void RemoveLeadingZeros()
             {
                 for (int i = 0; i < chars.Length; i++)
                 {
