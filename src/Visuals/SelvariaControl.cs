@@ -85,12 +85,12 @@ namespace MelviDex.Visuals
         {
             // Saving goes through the owner's owner and does nothing if any link is missing, or while
             // the scale is offline: the display already shows why.
-            var comander = selvariaDevice?.Owner;
-            if(comander != null)
+            var commander = selvariaDevice?.Owner;
+            if(commander != null)
             {
                 try
                 {
-                    selvariaDevice?.Owner?.Owner?.SaveMeasurement(comander);
+                    selvariaDevice?.Owner?.Owner?.SaveMeasurement(commander);
                 }
                 catch (OfflineException)
                 {
