@@ -69,9 +69,9 @@ namespace MelviDex.Database
         /// <summary>
         /// A DATETIME column gives a DateTime; one declared TEXT gives its string, read as UTC.
         /// </summary>
-        public static DateTime ParseDateTime(object str)
+        public static DateTime ParseDateTime(object value)
         {
-            return (str is DateTime dt) ? dt : DateTime.Parse(str.ToString(), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeUniversal | System.Globalization.DateTimeStyles.AdjustToUniversal);
+            return (value is DateTime dt) ? dt : DateTime.Parse(value.ToString(), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeUniversal | System.Globalization.DateTimeStyles.AdjustToUniversal);
         }
 
         /// <summary>
@@ -86,18 +86,18 @@ namespace MelviDex.Database
         /// <summary>
         /// A REAL column gives a double; one declared TEXT gives its string in invariant culture.
         /// </summary>
-        public static double ParseDouble(object str)
+        public static double ParseDouble(object value)
         {
-            return Convert.ToDouble(str, System.Globalization.CultureInfo.InvariantCulture);
+            return Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
         /// Values come pre-quoted from InitialFields and are joined verbatim, so each must already
         /// be a valid SQL literal. The trailing select returns the new row id in the same batch.
         /// </summary>
-        public void Insert(Measurement proc)
+        public void Insert(Measurement meas)
         {
-            List<KeyValuePair<string,string>> fields = proc.InitialFields();
+            List<KeyValuePair<string,string>> fields = meas.InitialFields();
 
             string fnames = string.Join(",", fields.Select((par) => par.Key));
             string fvalues = string.Join(",", fields.Select((par) => par.Value));
@@ -108,7 +108,7 @@ namespace MelviDex.Database
                 if (! rdr.Read()) throw new Exception("last_insert_rowid() error");
                 // SQLite returns the rowid as a 64-bit integer; it is unboxed as long before narrowing
                 // to int.
-                proc.id = (int)((long)rdr["Id"]);
+                meas.id = (int)((long)rdr["Id"]);
             }
         }
 
