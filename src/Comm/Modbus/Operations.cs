@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms.VisualStyles;
 
 namespace MelviDex.Comm.Modbus
 {
@@ -246,7 +245,7 @@ namespace MelviDex.Comm.Modbus
                 val >>= 8;
                 // Bytes are produced low first; big-endian puts them from the end, e.g. 0x1234 in
                 // 2 bytes becomes 12 34.
-                int j = ((int)encoding == (int)Encoding.BigEndian) ? (len - 1) - i : i;
+                int j = (encoding == Encoding.BigEndian) ? (len - 1) - i : i;
                 data[j] = b;
             }
             tr.WriteBytes(data);
